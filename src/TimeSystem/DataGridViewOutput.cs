@@ -529,11 +529,11 @@ namespace TimeSystem
                     // AddColor changes the workbook's palette, so calling this for many distinct
                     // colours uses up palette slots.
                     XLPallette = Pallette.AddColor(SystemColour.R, SystemColour.G, SystemColour.B);
-                    XLColour = XLPallette.GetIndex();
+                    XLColour = XLPallette.Indexed;
 
                 }
                 else
-                    XLColour = XLPallette.GetIndex();
+                    XLColour = XLPallette.Indexed;
 
                 return (XLColour);
             }
