@@ -44,7 +44,8 @@ namespace TimeSystem
 
         /// <summary>
         /// From the cell whose text is mark down, one sheet row per grid row whose idCol value is
-        /// ind (every row when ind is 0), the grid's columns left to right from the marker's column.
+        /// ind (every row when ind is 0; never the new-entry row), the grid's columns left to right
+        /// from the marker's column.
         /// </summary>
         private static void writesheetcol(ref HSSFWorkbook workbook, int sheetIndex, ref DataGridView datagridView, int ind, int idCol, string mark)
         {
@@ -71,7 +72,7 @@ namespace TimeSystem
             int sheetRow = markCell.RowIndex;
             foreach (DataGridViewRow gridRow in datagridView.Rows)
             {
-                if (ind != 0 && Convert.ToInt32(gridRow.Cells[idCol].Value) != ind)
+                if (gridRow.IsNewRow || (ind != 0 && Convert.ToInt32(gridRow.Cells[idCol].Value) != ind))
                     continue;
 
                 IRow row = sheet.GetRow(sheetRow) ?? sheet.CreateRow(sheetRow);

@@ -43,15 +43,16 @@ namespace TimeSystem
 
             foreach (DataGridViewRow row in datagridView.Rows)
             {
-                
+                if (row.IsNewRow)
+                    continue;
                 DataRow dr = d.NewRow();
                 for (int i = 0; i < d.Columns.Count ; i++)
                 {
-                    // A null cell value throws here. Values are written as they stand, without
-                    // quoting, so a value containing a comma or a newline shifts the columns in
-                    // the output.
-                    dr[i] = row.Cells[i].Value.ToString();
-                    sb.Append(row.Cells[i].Value.ToString() + ",");
+                    // An empty cell is written as an empty value. Values are written as they stand,
+                    // without quoting, so a value containing a comma or a newline shifts the
+                    // columns in the output.
+                    dr[i] = Convert.ToString(row.Cells[i].Value);
+                    sb.Append(Convert.ToString(row.Cells[i].Value) + ",");
 
                 }
                 sb.Append(System.Environment.NewLine);
@@ -94,13 +95,14 @@ namespace TimeSystem
 
             foreach (DataGridViewRow row in datagridView.Rows)
             {
-                
+                if (row.IsNewRow)
+                    continue;
                 DataRow dr = d.NewRow();
                 for (int i = 0; i < d.Columns.Count ; i++)
                 {
-                    // A null cell value throws. Every value is stored as a string column.
-                    dr[i] = row.Cells[i].Value.ToString();
-                    sb.Append(row.Cells[i].Value.ToString() + ",");
+                    // An empty cell is stored as an empty string. Every value is stored as a string column.
+                    dr[i] = Convert.ToString(row.Cells[i].Value);
+                    sb.Append(Convert.ToString(row.Cells[i].Value) + ",");
 
                 }
                 sb.Append(System.Environment.NewLine);
@@ -238,7 +240,7 @@ namespace TimeSystem
                 // Each grid row produces its own file. The workbook is written and then reloaded
                 // from the template at the end of every pass, so no row's cells carry over into
                 // the next file.
-                for(int mrow=0;mrow< datagridview2.RowCount;mrow++)
+                for(int mrow=0;mrow< datagridview2.RowCount && !datagridview2.Rows[mrow].IsNewRow;mrow++)
                 {
                  
                  //------write daily 
@@ -253,12 +255,12 @@ namespace TimeSystem
 
                     // This is the look-ahead for the next row's index, which must be read before
                     // the next pass of the loop.
-                    if (mrow + 1 < datagridview2.RowCount)
+                    if (mrow + 1 < datagridview2.RowCount && !datagridview2.Rows[mrow + 1].IsNewRow)
                     {
                         // ind is taken from column 2 of the next row before the current file is
-                        // written. The first pass runs with ind at 0. Column 2 must hold an
-                        // integer on every row after the first, or Convert.ToInt32 throws and the
-                        // loop stops.
+                        // written; the grid's new-entry row is not read. The first pass runs with
+                        // ind at 0. Column 2 must hold an integer on every row after the first, or
+                        // Convert.ToInt32 throws and the loop stops.
                         ind = Convert.ToInt32(datagridview2.Rows[mrow+1].Cells[2].Value.ToString());
                     }
 
@@ -273,8 +275,7 @@ namespace TimeSystem
                     HSSFFileReader.Close();
                     HSSFFileReader.Dispose();
                     // The template is reopened here so the next row starts from an unmodified
-                    // copy. This also runs after the last row, leaving one reader open when the
-                    // method returns.
+                    // copy. This also runs after the last row; that reader is closed on the way out.
                     HSSFFileReader = new FileStream(Template, FileMode.Open, FileAccess.Read);
                    
                     workbook = new HSSFWorkbook(HSSFFileReader);
@@ -289,6 +290,12 @@ namespace TimeSystem
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                Splasher.Close();
+            }
+            finally
+            {
+                if (HSSFFileReader != null)
+                    HSSFFileReader.Close();
             }
 
 
@@ -364,12 +371,12 @@ namespace TimeSystem
                 Splasher.Status = "Making File,Waiting......";
 
              
-                for (int mrow = 0; mrow < dataGridView1.RowCount; mrow++)
+                for (int mrow = 0; mrow < dataGridView1.RowCount && !dataGridView1.Rows[mrow].IsNewRow; mrow++)
                 {
  
                    writesheet(ref workbook, 0, ref dataGridView1, "$", ref ind, 2, ref filename, ref mrow);
 
-                    if (mrow + 1 < dataGridView1.RowCount)
+                    if (mrow + 1 < dataGridView1.RowCount && !dataGridView1.Rows[mrow + 1].IsNewRow)
                     {
                         // This is the same look-ahead as in Export2Excellist: column 2 of the next
                         // row sets ind for the following pass, and the first pass uses 0.
@@ -400,6 +407,12 @@ namespace TimeSystem
             catch (Exception e)
             {
                  MessageBox.Show(e.Message);
+                 Splasher.Close();
+            }
+            finally
+            {
+                if (HSSFFileReader != null)
+                    HSSFFileReader.Close();
             }
 
 
@@ -500,6 +513,11 @@ namespace TimeSystem
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+            }
+            finally
+            {
+                if (HSSFFileReader != null)
+                    HSSFFileReader.Close();
             }
 
         }

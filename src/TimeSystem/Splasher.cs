@@ -29,6 +29,8 @@ namespace TimeSystem
 
         public static void Close()
         {
+            if (splashForm == null)
+                return;
             splashForm.Close();
             splashForm = null;
         }

@@ -12,9 +12,12 @@ namespace TimeSystem.Tests
     {
         private static readonly string NL = Environment.NewLine;
 
+        /// <summary>Two rows, one with an empty cell, and the new-entry row of a grid left at its defaults.</summary>
         private static DataGridView TwoByTwo()
         {
-            return Grids.Make(new[] { "Name", "Hours" }, new object[] { "Chen Wei", "8" }, new object[] { "Lin Mei", "7.5" });
+            DataGridView grid = Grids.Make(new[] { "Name", "Hours" }, new object[] { "Chen Wei", "8" }, new object[] { "Lin Mei", null });
+            grid.AllowUserToAddRows = true;
+            return grid;
         }
 
         private static string[] Values(DataTable table)
@@ -31,10 +34,10 @@ namespace TimeSystem.Tests
             List<string> seen = Dialogs.Answer(() => DataGridViewOutput.OutputText(ref grid), saveAs: path);
 
             Assert.Equal(new[] { "Save As: " + MainForm.RM.GetString("744").Split('|')[0] }, seen);
-            Assert.Equal("Name,Hours," + NL + "Chen Wei,8," + NL + "Lin Mei,7.5," + NL, File.ReadAllText(path));
+            Assert.Equal("Name,Hours," + NL + "Chen Wei,8," + NL + "Lin Mei,," + NL, File.ReadAllText(path));
             DataSet dataset = new DataSet();
             dataset.ReadXml("dataset.txt");
-            Assert.Equal(new[] { "Chen Wei", "8", "Lin Mei", "7.5" }, Values(dataset.Tables["temp"]));
+            Assert.Equal(new[] { "Chen Wei", "8", "Lin Mei", "" }, Values(dataset.Tables["temp"]));
         }
 
         [Fact]
@@ -49,7 +52,7 @@ namespace TimeSystem.Tests
             DataSet dataset = new DataSet();
             dataset.ReadXml(path);
             Assert.Equal(new[] { "Name", "Hours" }, dataset.Tables["temp"].Columns.Cast<DataColumn>().Select(c => c.ColumnName));
-            Assert.Equal(new[] { "Chen Wei", "8", "Lin Mei", "7.5" }, Values(dataset.Tables["temp"]));
+            Assert.Equal(new[] { "Chen Wei", "8", "Lin Mei", "" }, Values(dataset.Tables["temp"]));
         }
 
         [Fact]
