@@ -176,7 +176,6 @@ namespace TimeSystem
            
             FileStream HSSFFileReader = null;
             
-            ISheet mySheet =null;
             HSSFWorkbook workbook = null;
             string prefex = "";
             
@@ -307,7 +306,6 @@ namespace TimeSystem
            
             FileStream HSSFFileReader = null;
           
-            ISheet mySheet = null;
             HSSFWorkbook workbook = null;
             string prefex = "";
             string folderPath = "";
@@ -431,14 +429,12 @@ namespace TimeSystem
             FileStream HSSFFileReader = null;
            
          
-            ISheet mySheet = null;
             HSSFWorkbook workbook = null;
             string prefex = "";
         
             string folderPath = "";
             string Template = "";
             string filename = "";
-            int ind = 0;
             switch (et)
             {
                 case 0: //none
@@ -542,8 +538,6 @@ namespace TimeSystem
                 HSSFColor XLPallette = Pallette.FindColor(SystemColour.R, SystemColour.G, SystemColour.B);
                 if (XLPallette == null)
                 {
-                    bool IsSmaller = false;
-                    IsSmaller = false;
                     // AddColor changes the workbook's palette, so calling this for many distinct
                     // colours uses up palette slots.
                     XLPallette = Pallette.AddColor(SystemColour.R, SystemColour.G, SystemColour.B);
@@ -555,7 +549,7 @@ namespace TimeSystem
 
                 return (XLColour);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
             return 0;
@@ -575,7 +569,7 @@ namespace TimeSystem
             string TempStr = "";
             // The worked example: 28 / 26 = 1 and 28 % 26 = 2, so 1 gives "A" and 2 gives "B",
             // making "AB".
-            int FirstLetterNumber = (int)(colNumber / 26);
+            int FirstLetterNumber = colNumber / 26;
             int SecondLetterNumber = (colNumber % 26);
 
             if (SecondLetterNumber != 0)
