@@ -171,7 +171,7 @@ namespace TimeSystem
             return (hasDigits);
         }
 
-        public static void Export2Excellist(ref DataGridView dataGridView1,ref DataGridView datagridview2,ref DataGridView datagridview3, int et)
+        public static void Export2Excellist(ref DataGridView monthGridView,ref DataGridView dailyGridView,ref DataGridView leaveGridView, int et)
         {
            
             FileStream HSSFFileReader = null;
@@ -239,28 +239,28 @@ namespace TimeSystem
                 // Each grid row produces its own file. The workbook is written and then reloaded
                 // from the template at the end of every pass, so no row's cells carry over into
                 // the next file.
-                for(int mrow=0;mrow< datagridview2.RowCount && !datagridview2.Rows[mrow].IsNewRow;mrow++)
+                for(int mrow=0;mrow< dailyGridView.RowCount && !dailyGridView.Rows[mrow].IsNewRow;mrow++)
                 {
                  
                  //------write daily 
-                    writesheet(ref workbook, 0, ref datagridview2, "$", ref ind, 2, ref filename, ref mrow);
+                    writesheet(ref workbook, 0, ref dailyGridView, "$", ref ind, 2, ref filename, ref mrow);
 
                  //------write leave
-                    writesheetcol(ref workbook, 2, ref datagridview3, ind, 2, "@");
+                    writesheetcol(ref workbook, 2, ref leaveGridView, ind, 2, "@");
                  //-------write month
-                    writesheetcol(ref workbook, 1, ref dataGridView1, ind, 2, "#");
+                    writesheetcol(ref workbook, 1, ref monthGridView, ind, 2, "#");
                     
 
 
                     // This is the look-ahead for the next row's index, which must be read before
                     // the next pass of the loop.
-                    if (mrow + 1 < datagridview2.RowCount && !datagridview2.Rows[mrow + 1].IsNewRow)
+                    if (mrow + 1 < dailyGridView.RowCount && !dailyGridView.Rows[mrow + 1].IsNewRow)
                     {
                         // ind is taken from column 2 of the next row before the current file is
                         // written; the grid's new-entry row is not read. The first pass runs with
                         // ind at 0. Column 2 must hold an integer on every row after the first, or
                         // Convert.ToInt32 throws and the loop stops.
-                        ind = Convert.ToInt32(datagridview2.Rows[mrow+1].Cells[2].Value.ToString());
+                        ind = Convert.ToInt32(dailyGridView.Rows[mrow+1].Cells[2].Value.ToString());
                     }
 
                     // filename is filled in by writesheet for the current row. If two rows give
