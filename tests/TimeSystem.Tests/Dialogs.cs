@@ -13,10 +13,10 @@ namespace TimeSystem.Tests
 {
     internal static class Grids
     {
-        /// <summary>A report grid as the program's forms hold one: no new-row line.</summary>
+        /// <summary>A report grid at its defaults: the rows, then the new-entry row.</summary>
         public static DataGridView Make(string[] headers, params object[][] rows)
         {
-            DataGridView grid = new DataGridView { AllowUserToAddRows = false };
+            DataGridView grid = new DataGridView();
             foreach (string header in headers)
                 grid.Columns.Add(header, header);
             foreach (object[] row in rows)

@@ -12,12 +12,10 @@ namespace TimeSystem.Tests
     {
         private static readonly string NL = Environment.NewLine;
 
-        /// <summary>Two rows, one with an empty cell, and the new-entry row of a grid left at its defaults.</summary>
+        /// <summary>Two rows, one with an empty cell, and the new-entry row.</summary>
         private static DataGridView TwoByTwo()
         {
-            DataGridView grid = Grids.Make(new[] { "Name", "Hours" }, new object[] { "Chen Wei", "8" }, new object[] { "Lin Mei", null });
-            grid.AllowUserToAddRows = true;
-            return grid;
+            return Grids.Make(new[] { "Name", "Hours" }, new object[] { "Chen Wei", "8" }, new object[] { "Lin Mei", null });
         }
 
         private static string[] Values(DataTable table)

@@ -54,7 +54,6 @@ namespace TimeSystem.Tests
                 new object[] { "2026-12-01", "Chen Wei", "101", "Sales", "8" },
                 new object[] { "2026-12-01", "Lin Mei", "102", "Office", "7.5" },
                 new object[] { "2026-12-02", "Chen Wei", "101", "Sales", null });
-            grid.AllowUserToAddRows = true;
 
             List<string> seen = Dialogs.Answer(() => DataGridViewOutput.Export2ExcelFile(ref grid, 2, 2), folder: folder);
 
@@ -75,7 +74,6 @@ namespace TimeSystem.Tests
             DataGridView grid = Grids.Make(Headers,
                 new object[] { "2026-12", "Chen Wei", "101", "Sales", "32000" },
                 new object[] { "2026-12", "Lin Mei", "102", "Office", "28500.5" });
-            grid.AllowUserToAddRows = true;
 
             List<string> seen = Dialogs.Answer(() => DataGridViewOutput.Export2Excelsimple(ref grid, 2, 2), folder: folder);
 
@@ -95,7 +93,6 @@ namespace TimeSystem.Tests
             DataGridView daily = Grids.Make(Headers,
                 new object[] { "2026-12", "Chen Wei", "101", "Sales", "17" },
                 new object[] { "2026-12", "Lin Mei", "102", "Office", "7" });
-            daily.AllowUserToAddRows = true;
             DataGridView leave = Grids.Make(Headers,
                 new object[] { "2026-12-03", "Lin Mei", "102", "Office", "sick" },
                 new object[] { "2026-12-04", "Chen Wei", "101", "Sales", "annual" });
